@@ -21,7 +21,7 @@ namespace UnityEngine
         public static Action<string> scene_builder;
         /// <summary>The object under the pointer, as a renderer would find it.</summary>
         public static GameObject pointer;
-        public static string active_scene = "";
+        public static string active_scene { get; private set; } = "";
 
         internal static bool mouse_down, mouse_held, mouse_up;
         static GameObject hover, pressed;
@@ -87,11 +87,17 @@ namespace UnityEngine
             {
                 string name = pending_scene;
                 pending_scene = null;
-                DestroyAll();
-                active_scene = name;
-                Print("scene: " + name);
-                scene_builder?.Invoke(name);
+                Load(name);
             }
+        }
+
+        /// <summary>Replaces the scene's objects with the named scene, which scene_builder builds.</summary>
+        public static void Load(string name)
+        {
+            DestroyAll();
+            active_scene = name;
+            Print("scene: " + name);
+            scene_builder?.Invoke(name);
         }
 
         internal static void LoadScene(string name) { pending_scene = name; }
