@@ -29,7 +29,7 @@ public class Gimmic_Tenkey : MonoBehaviour
 			TenkeyReset();
 		} else {
 			/// タップしたのが数字
-			if (input_cnt <= input_max) {
+			if (input_cnt < input_max) {
 				input_cnt += 1;
 				// Appending an int concatenates its digits, e.g. "12" + 3 gives "123". A null
 				// input_text gives "3".

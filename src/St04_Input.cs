@@ -31,10 +31,9 @@ public class St04_Input : MonoBehaviour
                 TenkeyReset();
                 break;
             default:
-                // The guard uses <=, so a press is still counted when input_cnt equals input_max,
-                // letting the count reach input_max + 1; NumberDisplay then lights input_cnt
-                // markers.
-                if (input_cnt <= input_max)
+                // A press is counted only while input_cnt is below input_max; NumberDisplay then
+                // lights input_cnt markers.
+                if (input_cnt < input_max)
                 {
                     input_cnt++;
                     // Weights are far apart so totals rarely collide; keys outside 0-8 still count
