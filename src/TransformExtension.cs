@@ -8,7 +8,7 @@ public static class TransformExtension
 	public static void LookAt2D(this Transform self, Transform target, Vector2 forward)
 	{
 		Vector3 diff = target.position - self.position;
-		float angle = Mathf.Atan2(diff.y, diff.x) - Mathf.Atan2(forward.y, forward.x);
-		self.localEulerAngles = new Vector3(self.localEulerAngles.x, self.localEulerAngles.y, angle * Mathf.Rad2Deg);
+		float angle = (Mathf.Atan2(diff.y, diff.x) - Mathf.Atan2(forward.y, forward.x)) * Mathf.Rad2Deg;
+		self.eulerAngles = new Vector3(self.eulerAngles.x, self.eulerAngles.y, angle);
 	}
 }

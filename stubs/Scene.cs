@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    /// <summary>Position and angles through the parent chain (translation only).</summary>
+    /// <summary>Position and angles through the parent chain (a parent's turn does not move its children).</summary>
     public sealed class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
@@ -36,6 +36,12 @@ namespace UnityEngine
         {
             get { return angles; }
             set { angles = new Vector3(Mathf.Repeat(value.x, 360f) % 360f, Mathf.Repeat(value.y, 360f) % 360f, Mathf.Repeat(value.z, 360f) % 360f); }
+        }
+        /// <summary>The angles in the world: the parents' angles added to this one's (turns about z).</summary>
+        public Vector3 eulerAngles
+        {
+            get { return parent == null ? angles : parent.eulerAngles + angles; }
+            set { localEulerAngles = parent == null ? value : value - parent.eulerAngles; }
         }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
