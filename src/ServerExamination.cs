@@ -1,7 +1,7 @@
 /// <summary>
-/// Where the game's server is. A setting: a run or a test points it at its own server.
+/// Where the game's server is: a setting, which a run or a test points at its own server.
 /// </summary>
 public static class ServerExamination
 {
-	public static string BaseURL = System.Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://127.0.0.1:8080/";
+	public static string BaseURL = string.Empty;
 }

@@ -15,13 +15,17 @@ public static class Program
 			Console.WriteLine("usage: Host SCENE   (Select, Stage00, Stage07 or Result)");
 			return 2;
 		}
-		Engine.scene_builder = Scenes.Build;
-		Engine.Load(args[0]);
-		string line;
-		while ((line = Console.ReadLine()) != null)
+		using (ShareServer share = new ShareServer())
 		{
-			if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#")) continue;
-			Console.WriteLine(Step(line));
+			ServerExamination.BaseURL = share.url;
+			Engine.scene_builder = Scenes.Build;
+			Engine.Load(args[0]);
+			string line;
+			while ((line = Console.ReadLine()) != null)
+			{
+				if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#")) continue;
+				Console.WriteLine(Step(line));
+			}
 		}
 		return 0;
 	}

@@ -287,5 +287,15 @@ public static class Scenes
 		UI(gm);
 		gm.result = Hidden("ResultPanel", gm.screen.obj);
 		gm.result_star = new[] { Hidden("Star_01", gm.screen.obj), Hidden("Star_02", gm.screen.obj) };
+		Share("BtnShareTwitter", Social.SNSType.Twitter, gm.result);
+		Share("BtnShareLINE", Social.SNSType.LINE, gm.result);
+	}
+
+	/// <summary>A share button for the stage just cleared.</summary>
+	static void Share(string name, Social.SNSType type, GameObject parent)
+	{
+		Social social = Add(name, parent, typeof(Collider2D)).AddComponent<Social>();
+		social.type = type;
+		social.field = GameEngine.stage_num;
 	}
 }
