@@ -120,22 +120,22 @@ namespace UnityEngine
             GameObject over = pointer != null && pointer.activeInHierarchy && Physics.Hits(pointer) ? pointer : null;
             if (over != hover)
             {
-                if (hover != null) hover.SendMessage("OnMouseExit");
-                if (over != null) over.SendMessage("OnMouseEnter");
+                if (hover != null) hover.Send("OnMouseExit", null, false, false);
+                if (over != null) over.Send("OnMouseEnter", null, false, false);
                 hover = over;
             }
-            else if (over != null) over.SendMessage("OnMouseOver");
+            else if (over != null) over.Send("OnMouseOver", null, false, false);
             if (mouse_down && over != null)
             {
                 pressed = over;
-                over.SendMessage("OnMouseDown");
+                over.Send("OnMouseDown", null, false, false);
             }
-            else if (mouse_held && pressed != null) pressed.SendMessage("OnMouseDrag");
+            else if (mouse_held && pressed != null) pressed.Send("OnMouseDrag", null, false, false);
             if (mouse_up && pressed != null)
             {
                 GameObject was = pressed;
                 pressed = null;
-                was.SendMessage("OnMouseUp");
+                was.Send("OnMouseUp", null, false, false);
             }
         }
 
@@ -175,7 +175,12 @@ namespace UnityEngine
         static object Invoke(MethodInfo m, object target, object[] args)
         {
             try { return m.Invoke(target, args); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); return null; }
+            catch (TargetInvocationException e)
+            {
+                // As in the engine, a script's exception is logged and the frame goes on.
+                Debug.LogException(e.InnerException);
+                return null;
+            }
         }
 
         /// <summary>What Unity's serializer fills: events, strings, arrays, lists and serializable classes start empty.</summary>
@@ -299,14 +304,18 @@ namespace UnityEngine
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
         /// <summary>Calls the named method on every behaviour of this object, private ones included.</summary>
-        public void SendMessage(string method_name) { Send(method_name, null, false); }
-        public void SendMessage(string method_name, object value) { Send(method_name, value, true); }
-        void Send(string method_name, object value, bool with_arg)
+        public void SendMessage(string method_name) { Send(method_name, null, false, true); }
+        public void SendMessage(string method_name, object value) { Send(method_name, value, true, true); }
+        internal void Send(string method_name, object value, bool with_arg, bool require_receiver)
         {
+            bool received = false;
             foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList())
             {
-                if (!b.destroyed) Engine.Call(b, method_name, value, with_arg);
+                if (b.destroyed) continue;
+                received |= Engine.Message(b.GetType(), method_name, 0) != null || (with_arg && Engine.Message(b.GetType(), method_name, 1) != null);
+                Engine.Call(b, method_name, value, with_arg);
             }
+            if (!received && require_receiver) Debug.LogError("SendMessage " + method_name + " has no receiver!");
         }
 
         public static GameObject Find(string name)
@@ -423,7 +432,15 @@ namespace UnityEngine
             while (true)
             {
                 if (done) return;
-                if (!routine.MoveNext())
+                bool more;
+                try { more = routine.MoveNext(); }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                    Stop();
+                    return;
+                }
+                if (!more)
                 {
                     Finish();
                     return;

@@ -90,6 +90,6 @@ namespace UnityEngine
         public static void Log(object message) { Engine.Print(message == null ? "Null" : message.ToString()); }
         public static void LogWarning(object message) { Engine.Print("warning: " + message); }
         public static void LogError(object message) { Engine.Print("error: " + message); }
-        public static void LogException(Exception e) { Engine.Print("exception: " + e.Message); }
+        public static void LogException(Exception e) { Engine.Print("exception: " + e.GetType().Name + ": " + e.Message); }
     }
 }
