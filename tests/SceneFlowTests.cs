@@ -26,8 +26,9 @@ public class SceneFlowTests : SceneTest
 		Load("Stage07");
 		Assert.Equal("Stage07 | text: Intro 0 | items: ", Play("wait 3"));
 		Assert.Contains("text: Common 0", Play("GameManager BackBtnAction", "tap St07_Lock", "wait 0.5"));
-		Assert.Contains("items: item_birdfeed_01", Play("GameManager BackBtnAction", "tap St07_Birdfeed", "GameManager BackBtnAction"));
-		Play("tap Sc07_Birdfeed", "wait 3.5");
+		Assert.Equal("Stage07 | text: Item 0 | items: item_birdfeed_01", Play("GameManager BackBtnAction", "tap St07_Birdfeed", "tap St07_Record"));
+		Assert.Contains("text:  |", Play("GameManager BackBtnAction", "tap Sc07_Birdfeed", "tap St07_Record"));
+		Assert.Contains("text: Stage 2", Play("wait 3.5"));
 		Assert.True(Find("St07_Bird_01") != null);
 		Play("tap St07_Key", "GameManager BackBtnAction", "tap St07_Lock", "wait 1.5", "tap Sc06_Chest_Close", "tap Up_CupBox_01", "GameManager BackBtnAction");
 		Assert.Contains("items: item_cup_03", Play("tap Sc06_Chest_Close", "tap Up_CupBox_02", "GameManager BackBtnAction"));
