@@ -222,7 +222,6 @@ namespace UnityEngine
             return ReferenceEquals(x, y);
         }
         public static bool operator !=(Object x, Object y) { return !(x == y); }
-        public static implicit operator bool(Object o) { return o != null; }
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name; }
@@ -247,7 +246,6 @@ namespace UnityEngine
         public Transform transform { get; }
         public bool activeSelf { get; private set; } = true;
         public bool activeInHierarchy { get { return !destroyed && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-        public GameObject gameObject { get { return this; } }
 
         public GameObject(string name = "New Game Object", params Type[] types)
         {
@@ -348,7 +346,6 @@ namespace UnityEngine
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-        public void SendMessage(string method_name, object value) { gameObject.SendMessage(method_name, value); }
     }
 
     public class Behaviour : Component
@@ -378,11 +375,6 @@ namespace UnityEngine
         public void StopCoroutine(IEnumerator routine)
         {
             foreach (Coroutine c in Engine.routines.Where(c => c.owner == this && c.routine == routine).ToList()) c.Stop();
-        }
-        public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) routine.Stop(); }
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine c in Engine.routines.Where(c => c.owner == this).ToList()) c.Stop();
         }
     }
 

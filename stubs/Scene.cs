@@ -43,8 +43,6 @@ namespace UnityEngine
             get { return parent == null ? angles : parent.eulerAngles + angles; }
             set { localEulerAngles = parent == null ? value : value - parent.eulerAngles; }
         }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         public void Rotate(Vector3 axis, float angle) { localEulerAngles = angles + axis * angle; }
 
@@ -76,7 +74,7 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public Material sharedMaterial { get; set; } = new Material();
-        public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
+        public Material material { get { return sharedMaterial; } }
     }
 
     public class SpriteRenderer : Renderer
@@ -136,7 +134,6 @@ namespace UnityEngine
         public static int touchCount { get { return touches.Count; } }
         public static Touch GetTouch(int index) { return touches[index]; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && Engine.mouse_down; }
-        public static bool GetMouseButton(int button) { return button == 0 && Engine.mouse_held; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && Engine.mouse_up; }
 
         internal static void Clear()
@@ -264,7 +261,7 @@ namespace UnityEngine
             Save();
         }
 
-        public static void Save()
+        static void Save()
         {
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
             File.WriteAllLines(path, Values().Select(kv => (kv.Value is int ? "i" : kv.Value is float ? "f" : "s") + "\t" + Uri.EscapeDataString(kv.Key) + "\t"
@@ -272,7 +269,6 @@ namespace UnityEngine
         }
 
         public static bool HasKey(string key) { return Values().ContainsKey(key); }
-        public static void DeleteKey(string key) { Values().Remove(key); Save(); }
         public static void DeleteAll() { Values().Clear(); Save(); }
         public static void SetInt(string key, int value) { Set(key, value); }
         public static void SetFloat(string key, float value) { Set(key, value); }
@@ -317,7 +313,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public void Invoke()
         {
             foreach (UnityAction a in listeners.ToList()) a();
