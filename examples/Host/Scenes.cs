@@ -190,15 +190,13 @@ public static class Scenes
 		UI(gm, Dialogue("Intro", 0), Dialogue("Common", 6));
 		gm.dummy = Thing("Dummy", gm.screen.obj);
 		Views(gm, "TextUp", "item_dummy_01");
-		Unused(gm);
 	}
 
-	/// <summary>The stage 06 and 08 pieces that the base's open methods and Manager07's back read; not in this room.</summary>
+	/// <summary>The stage 06 and 08 pieces that Manager07's back reads; not in this room.</summary>
 	static void Unused(GameManager gm)
 	{
 		GameObject unused = Hidden("OtherStagesPieces");
 		gm.up_screen.sc06_box_open = Pair("Sc06_Box_Open", "Sc06_Box_Close", unused);
-		gm.up_screen.sc06_chest_open = gm.up_screen.sc06_chest_open.Length == 2 ? gm.up_screen.sc06_chest_open : Pair("Sc06_Chest_Open", "Sc06_Chest_Close", unused);
 		gm.up_screen.sc06_drawer_01_open = Pair("Sc06_Drawer_Open_01", "Sc06_Drawer_Close_01", unused);
 		gm.up_screen.sc06_drawer_02_open = Pair("Sc06_Drawer_Open_02", "Sc06_Drawer_Close_02", unused);
 		gm.up_screen.sc08_storage_open = Pair("Sc08_Storage_Open", "Sc08_Storage_Close", unused);
