@@ -207,9 +207,8 @@ public class PuzzleTests : SceneTest
 		drag.answer_text = "1";
 		drag.autocheck = true;
 		UnityEventTrigger trigger = piece.GetComponent<UnityEventTrigger>();
-		Count(trigger, "On_Press");
-		((UnityEngine.Events.UnityEvent)typeof(UnityEventTrigger).GetField("On_Press", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(trigger)).AddListener(() => drag.Event_ObjectPress(piece));
-		((UnityEngine.Events.UnityEvent)typeof(UnityEventTrigger).GetField("On_Release", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(trigger)).AddListener(drag.Event_ObjectRelease);
+		Event(trigger, "On_Press").AddListener(() => drag.Event_ObjectPress(piece));
+		Event(trigger, "On_Release").AddListener(drag.Event_ObjectRelease);
 		int[] clear = Count(drag, "clear"), faild = Count(drag, "faild");
 		root.SetActive(true);
 
