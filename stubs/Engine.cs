@@ -67,12 +67,13 @@ namespace UnityEngine
             for (int i = 0; i < frames; i++) Frame();
         }
 
-        /// <summary>One frame: Start, pointer messages, Update, coroutines, then a pending scene load.</summary>
+        /// <summary>One frame: Start, contacts, pointer messages, Update, coroutines, then a pending scene load.</summary>
         public static void Frame()
         {
             Time.time += Time.deltaTime;
             Time.frameCount++;
             foreach (MonoBehaviour b in Behaviours()) StartOnce(b);
+            Physics.Contacts();
             PointerMessages();
             foreach (MonoBehaviour b in Behaviours())
             {

@@ -1,6 +1,6 @@
 // Stand-in for Unity's transforms, renderers, input, camera, physics queries, PlayerPrefs,
 // Application and SceneManager (not Unity): only what this project's scripts call, plus what a
-// host needs to drive them.
+// host needs to drive them. Contacts come from a plain box check, not the engine's physics.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -104,6 +104,14 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
+        /// <summary>The box's size, centred on the object's world position.</summary>
+        public Vector3 size { get; set; } = new Vector3(1f, 1f, 1f);
+
+        internal bool Overlaps(Collider other)
+        {
+            Vector3 d = transform.position - other.transform.position, s = (size + other.size) * 0.5f;
+            return Mathf.Abs(d.x) < s.x && Mathf.Abs(d.y) < s.y && Mathf.Abs(d.z) < s.z;
+        }
     }
 
     public class Collider2D : Behaviour { }
@@ -201,6 +209,39 @@ namespace UnityEngine
     /// <summary>A ray from the pointer hits the object the host names under it.</summary>
     public static class Physics
     {
+        static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
+
+        /// <summary>
+        /// Trigger messages to both objects of each pair of enabled colliders on active objects: Enter
+        /// when their boxes start to overlap, Stay while they do, Exit when they stop. A collider
+        /// turned off or gone inactive drops its contacts with no Exit.
+        /// </summary>
+        internal static void Contacts()
+        {
+            List<Collider> live = Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Collider>()).Where(c => c != null && c.enabled).ToList();
+            HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+            for (int i = 0; i < live.Count; i++)
+            {
+                for (int j = i + 1; j < live.Count; j++)
+                {
+                    if (live[i].Overlaps(live[j])) now.Add((live[i], live[j]));
+                }
+            }
+            foreach ((Collider a, Collider b) in now) Trigger(contacts.Contains((a, b)) ? "OnTriggerStay" : "OnTriggerEnter", a, b);
+            HashSet<Collider> on = new HashSet<Collider>(live);
+            foreach ((Collider a, Collider b) in contacts)
+            {
+                if (!now.Contains((a, b)) && on.Contains(a) && on.Contains(b)) Trigger("OnTriggerExit", a, b);
+            }
+            contacts = now;
+        }
+
+        static void Trigger(string message, Collider a, Collider b)
+        {
+            a.gameObject.Send(message, b, true, false);
+            b.gameObject.Send(message, a, true, false);
+        }
+
         internal static bool Hits(GameObject g)
         {
             Collider c = g.GetComponent<Collider>();

@@ -184,22 +184,23 @@ public class PuzzleTests : SceneTest
 		Assert.Equal(1, clear2[0]);
 	}
 
-	[Fact]
-	public void DraggedPieceSnapsIntoTheSlotItTouchedAndIsChecked()
+	/// <summary>A draggable piece at (0,-1) and two slots at (0,1) and (3,1) that want it in the second, wired before they wake.</summary>
+	static Gimmic_DragObject DragPuzzle(out GameObject piece, out int[] clear, out int[] faild)
 	{
 		GameObject root = Make("Puzzle");
 		root.SetActive(false);
-		GameObject piece = Make("Egg", root, typeof(SpriteRenderer), typeof(Collider), typeof(DragMoveObject), typeof(UnityEventTrigger));
+		GameObject egg = piece = Make("Egg", root, typeof(SpriteRenderer), typeof(Collider), typeof(DragMoveObject), typeof(UnityEventTrigger));
+		piece.transform.localPosition = new Vector3(0f, -1f, 0f);
 		DragMoveObject move = piece.GetComponent<DragMoveObject>();
 		move.limit_on = true;
 		move.limit_min = new Vector3(-1f, -1f, 0f);
-		move.limit_max = new Vector3(3f, 1f, 0f);
+		move.limit_max = new Vector3(4f, 1f, 0f);
 		Gimmic_DragObject drag = Make("Drag", root, typeof(Gimmic_DragObject)).GetComponent<Gimmic_DragObject>();
 		drag.set_space = new GameObject[2];
 		for (int i = 0; i < 2; i++)
 		{
 			GameObject slot = drag.set_space[i] = Make("Slot" + i, root, typeof(Collider), typeof(UnityPhysicsTrigger), typeof(DragMagnet));
-			slot.transform.localPosition = new Vector3(i * 2f, 0f, 0f);
+			slot.transform.localPosition = new Vector3(i * 3f, 1f, 0f);
 			slot.GetComponent<Collider>().enabled = false;
 			slot.GetComponent<DragMagnet>().targets = new[] { piece };
 			Set(slot.GetComponent<UnityPhysicsTrigger>(), "target", new List<GameObject> { piece });
@@ -207,28 +208,47 @@ public class PuzzleTests : SceneTest
 		drag.answer_text = "1";
 		drag.autocheck = true;
 		UnityEventTrigger trigger = piece.GetComponent<UnityEventTrigger>();
-		Event(trigger, "On_Press").AddListener(() => drag.Event_ObjectPress(piece));
+		Event(trigger, "On_Press").AddListener(() => drag.Event_ObjectPress(egg));
 		Event(trigger, "On_Release").AddListener(drag.Event_ObjectRelease);
-		int[] clear = Count(drag, "clear"), faild = Count(drag, "faild");
+		clear = Count(drag, "clear");
+		faild = Count(drag, "faild");
 		root.SetActive(true);
-
-		Engine.pointer = piece;
-		Input.mousePosition = Camera.main.WorldToScreenPoint(piece.transform.position);
-		Engine.PointerDown();
-		Engine.Frame();
+		Point(piece, 0f, -1f);
+		Press();
 		Assert.All(drag.set_space, s => Assert.True(s.GetComponent<Collider>().enabled));
-		Input.mousePosition = Camera.main.WorldToScreenPoint(new Vector3(1.8f, 5f, 0f));
+		return drag;
+	}
+
+	[Fact]
+	public void PieceDraggedOverOneSlotOntoTheOtherSnapsThereAndIsChecked()
+	{
+		Gimmic_DragObject drag = DragPuzzle(out GameObject piece, out int[] clear, out int[] faild);
+		Point(piece, 0f, 5f);
 		Engine.Frame();
-		Assert.Equal(new Vector3(1.8f, 1f, 0f), piece.transform.localPosition);
-		drag.set_space[1].SendMessage("OnTriggerEnter", piece.GetComponent<Collider>());
-		Engine.PointerUp();
+		Assert.Equal(new Vector3(0f, 1f, 0f), piece.transform.localPosition);
+		Point(piece, 2.8f, 0.8f);
 		Engine.Frame();
+		Release();
 		Assert.Equal(0, clear[0]);
 		Engine.Frame();
-		Assert.Equal(new Vector3(2f, 0f, 0f), piece.transform.localPosition);
+		Assert.Equal(new Vector3(3f, 1f, 0f), piece.transform.localPosition);
 		Assert.Equal(new[] { 1, 0 }, new[] { clear[0], faild[0] });
+		Assert.Equal("", drag.set_space[0].GetComponent<UnityPhysicsTrigger>().object_name);
 		Assert.True(drag.set_space[0].GetComponent<Collider>().enabled);
 		Assert.False(drag.set_space[1].GetComponent<Collider>().enabled);
+	}
+
+	[Fact]
+	public void PieceDroppedAwayFromEverySlotStaysAndFails()
+	{
+		Gimmic_DragObject drag = DragPuzzle(out GameObject piece, out int[] clear, out int[] faild);
+		Point(piece, 1.5f, 0.5f);
+		Engine.Frame();
+		Release();
+		Engine.Frame();
+		Assert.Equal(new Vector3(1.5f, 0.5f, 0f), piece.transform.localPosition);
+		Assert.Equal(new[] { 0, 1 }, new[] { clear[0], faild[0] });
+		Assert.All(drag.set_space, s => Assert.True(s.GetComponent<Collider>().enabled));
 	}
 
 	[Fact]
