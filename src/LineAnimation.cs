@@ -17,9 +17,9 @@ public class LineAnimation : MonoBehaviour
     }
 
     private void Update(){
-        if (count < how_long){
-            // count grows by 0.1 / duration per frame, not per second. Lerp clamps it to 1, so the
-            // tip reaches end_point at count 1.
+        if (count < 1f){
+            // count is the Lerp fraction: it grows by 0.1 / duration per frame, not per second, and
+            // the tip reaches end_point at count 1, whatever the line's length.
             count += 0.1f / duration;
             float x = (Mathf.Lerp(0f, how_long, count));
             Vector3 pointA = start_point.transform.position;

@@ -163,19 +163,20 @@ public class GestureTests : SceneTest
 		LineAnimation anim = root.AddComponent<LineAnimation>();
 		anim.line = root.GetComponent<LineRenderer>();
 		anim.start_point = Make("From", root);
+		anim.start_point.transform.localPosition = new Vector3(-2f, -2f, 0f);
 		anim.end_point = Make("To", root);
-		anim.end_point.transform.localPosition = new Vector3(4f, 0f, 0f);
+		anim.end_point.transform.localPosition = new Vector3(-1.5f, -2f, 0f);
 		anim.duration = 1f;
 		root.SetActive(true);
 		Engine.Frame();
-		Assert.Equal(new Vector3(0.4f, 0f, 0f), anim.line.GetPosition(1));
+		Assert.Equal(new Vector3(-1.95f, -2f, 0f), anim.line.GetPosition(1));
 		for (int i = 0; i < 4; i++) Engine.Frame();
-		Assert.Equal(new Vector3(2f, 0f, 0f), anim.line.GetPosition(1));
-		anim.end_point.transform.localPosition = new Vector3(0f, 4f, 0f);
+		Assert.Equal(new Vector3(-1.75f, -2f, 0f), anim.line.GetPosition(1));
+		anim.end_point.transform.localPosition = new Vector3(-2f, -1.5f, 0f);
 		Engine.Frame();
-		Assert.Equal(new Vector3(0f, 2.4f, 0f), anim.line.GetPosition(1));
+		Assert.Equal(new Vector3(-2f, -1.7f, 0f), anim.line.GetPosition(1));
 		Engine.Run(1f);
-		Assert.Equal(new Vector3(0f, 4f, 0f), anim.line.GetPosition(1));
+		Assert.Equal(new Vector3(-2f, -1.5f, 0f), anim.line.GetPosition(1));
 	}
 
 	[Fact]
