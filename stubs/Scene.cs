@@ -272,7 +272,7 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         static Dictionary<string, object> values;
-        static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "RoomEscape", "PlayerPrefs.txt");
+        static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "RoomEscape", "PlayerPrefs.txt");
 
         /// <summary>The file behind it; setting it reads that file.</summary>
         public static string file
