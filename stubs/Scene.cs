@@ -218,7 +218,7 @@ namespace UnityEngine
         /// </summary>
         internal static void Contacts()
         {
-            List<Collider> live = Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Collider>()).Where(c => c != null && c.enabled).ToList();
+            List<Collider> live = Engine.objects.Where(o => o.activeInHierarchy && Hits(o)).Select(o => o.GetComponent<Collider>()).ToList();
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < live.Count; i++)
             {
