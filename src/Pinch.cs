@@ -31,6 +31,7 @@ public class Pinch : MonoBehaviour
                 // Moving the fingers apart gives a positive value. Example: 200 px growing to 300
                 // px gives (200-300)/500*-1 = 0.2, which is then clamped to ±1.
                 zoom_value = (backdist - newdist) / zoom_speed * -1;
+                backdist = newdist;
 
                 if(zoom_value >= 1)
                 {

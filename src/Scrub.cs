@@ -49,14 +49,14 @@ public class Scrub : MonoBehaviour
                 float b = scrub_sprite.color.b;
                 float a = Mathf.Lerp(scrub_sprite.color.a, 0, scrub_count);
 
-                if (scrub_time * 10 >= scrub_count)
+                if (1f >= scrub_count)
                 {
                     scrub_sprite.color = new Color(r, g, b, a);
                 }
-                else
+                else if (scrub_obj.GetComponent<Collider>().enabled)
                 {
-                    // Turning off the collider ends further OnMouseDrag calls, so clear fires once
-                    // unless the collider is re-enabled.
+                    // Checks that run once the collider is off, pending or from later drag frames,
+                    // skip this branch, so clear fires once unless the collider is re-enabled.
                     scrub_obj.GetComponent<Collider>().enabled = false;
                     scrub_sprite.color = new Color(r, g, b, 0);
 

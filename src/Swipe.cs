@@ -4,7 +4,7 @@ public class Swipe : MonoBehaviour {
     private Vector3 start_pos;
     private Vector3 end_pos;
     private Vector3 direction;
-	private bool limiter;
+	private bool limiter = true;
 	
 	private float threshold = 2.0f;
 	
@@ -25,7 +25,8 @@ public class Swipe : MonoBehaviour {
     private void OnMouseUp () {
 		end_pos = Camera.main.ScreenToWorldPoint( Input.mousePosition );
 		direction = end_pos - start_pos;
-		// limiter lets only the first of exit or release fire per press; OnMouseDown clears it.
+		// limiter lets only the first of exit or release fire per press; OnMouseDown clears it, and it
+		// starts set, so leaving before any press fires nothing.
 		if ( limiter == false ){
             Check();
 		}

@@ -9,6 +9,7 @@ public class GestureTests : SceneTest
 		GameObject g = Make("Swipe", null, typeof(Collider), typeof(Swipe));
 		Swipe swipe = g.GetComponent<Swipe>();
 		int[] up = Count(swipe, "swipe_up"), down = Count(swipe, "swipe_down"), left = Count(swipe, "swipe_left"), right = Count(swipe, "swipe_right");
+		Point(g, 0f, 0f); Engine.Frame(); Point(null, 3f, 0f); Engine.Frame();
 		Point(g, 0f, 0f); Press(); Point(g, 3f, 1f); Release();
 		Point(g, 0f, 0f); Press(); Point(null, -1f, -2.5f); Engine.Frame(); Release();
 		Point(g, 0f, 0f); Press(); Point(g, 1.5f, 0.5f); Release();
@@ -28,6 +29,9 @@ public class GestureTests : SceneTest
 		Input.touches[1] = Finger(1, 300f, TouchPhase.Moved);
 		Engine.Frame();
 		Assert.Equal(0.2f, pinch.zoom_value, 4);
+		Input.touches[1] = Finger(1, 350f, TouchPhase.Moved);
+		Engine.Frame();
+		Assert.Equal(0.1f, pinch.zoom_value, 4);
 		Input.touches[1] = Finger(1, 1000f, TouchPhase.Moved);
 		Engine.Frame();
 		Assert.Equal(1f, pinch.zoom_value);
@@ -64,7 +68,7 @@ public class GestureTests : SceneTest
 		Scrub scrub = g.GetComponent<Scrub>();
 		scrub.scrub_obj = g;
 		scrub.scrub_sprite = g.GetComponent<SpriteRenderer>();
-		scrub.scrub_time = 0.05f;
+		scrub.scrub_time = 0.2f;
 		int[] clear = Count(scrub, "clear");
 		Point(g, 0f, 0f); Press();
 		for (int i = 1; i <= 5; i++) { Point(g, -0.1f * i, -0.1f * i); Engine.Frame(); }
@@ -73,8 +77,8 @@ public class GestureTests : SceneTest
 		float a = scrub.scrub_sprite.color.a;
 		Assert.InRange(a, 0.01f, 0.99f);
 		Assert.Equal(0, clear[0]);
-		for (int i = 6; i <= 30; i++) { Point(g, 0.1f * i, 0.1f * i); Engine.Frame(); }
-		Assert.True(clear[0] >= 1);
+		for (int i = 6; i <= 120; i++) { Point(g, 0.1f * i, 0.1f * i); Engine.Frame(); }
+		Assert.Equal(1, clear[0]);
 		Assert.False(g.GetComponent<Collider>().enabled);
 		Assert.Equal(0f, scrub.scrub_sprite.color.a);
 	}
