@@ -73,10 +73,10 @@ public class St04_Input : MonoBehaviour
         input_text = string.Empty + math_input;
         if (input_text == answer_text)        //正解なら
         {
-            for (int i = 0; i < display_num.Length; i++)
+            for (int i = 0; i < tenkey_obj.Length; i++)
             {
-                // On success the colliders are disabled.
-                display_num[i].GetComponent<Collider>().enabled = false;
+                // On success the keys' colliders are disabled, so no more digits can be tapped.
+                tenkey_obj[i].GetComponent<Collider>().enabled = false;
             }
 
             clear.Invoke();

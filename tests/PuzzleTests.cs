@@ -63,6 +63,7 @@ public class PuzzleTests : SceneTest
 		int[] clear, faild;
 		GameObject[] display;
 		St04_Input pad = Keypad(typeof(St04_Input), "10006", false, out clear, out faild, out display);
+		pad.tenkey_obj = Sprites(9, "Key");
 		foreach (int d in new[] { 3, 2, 0, 0, 7 }) pad.TenkeyInput(d);
 		Assert.Equal(4, pad.input_cnt);
 		Assert.Equal(4, Lit(display));
@@ -71,7 +72,8 @@ public class PuzzleTests : SceneTest
 		pad.TenkeyInput(101);
 		foreach (int d in new[] { 8, 1, 5, 100 }) pad.TenkeyInput(d);
 		Assert.Equal(1, clear[0]);
-		Assert.All(display, d => Assert.False(d.GetComponent<Collider>().enabled));
+		Assert.All(pad.tenkey_obj, k => Assert.False(k.GetComponent<Collider>().enabled));
+		Assert.All(display, d => Assert.True(d.GetComponent<Collider>().enabled));
 	}
 
 	static readonly Color[] colors = { new Color(1f, 0f, 0f), new Color(0f, 1f, 0f), new Color(0f, 0f, 1f) };
