@@ -189,9 +189,8 @@ public class UI_Text : MonoBehaviour
 		{
 			if(!text_completed)
 			{
-				// A '[' with no later ']' makes IndexOf return -1, so gimmic becomes empty and i
-				// steps back by one.
-				if(scroll_text[i] == '[')
+				// A '[' with no later ']' is no tag, so it is written as a plain character.
+				if(scroll_text[i] == '[' && scroll_text.IndexOf("]",i) != -1)
 				{
 					string remove_text = scroll_text.Remove(0,i);
 					string gimmic = remove_text.Substring(0,remove_text.IndexOf("]") + 1);

@@ -41,6 +41,11 @@ public class DialogueTests : SceneTest
 		Engine.Run(0.5f);
 		Assert.Equal("Hi [ff0000]red[-]\nbye slow", label.text);
 		Assert.True(text.text_completed);
+
+		talk.parameters.Add(Line("a [b", Character.Default));
+		text.StartCoroutine(text.TextScrollShow(label, talk, 3));
+		Engine.Run(0.2f);
+		Assert.Equal("a [b", label.text);
 	}
 
 	[Fact]
