@@ -30,7 +30,7 @@ public class NGUISpriteController : MonoBehaviour
     /// <param name="sprite_name">変更対象のスプライト名</param>
 	public void Change (string sprite_name)
     {
-        for(int i = 0;i < sprites.Count;i++)
+        for(int i = 0;i < name.Count;i++)
         {
             // Names are compared exactly; if two sprites share a name the first one wins.
             if(name[i] == sprite_name)
@@ -56,7 +56,7 @@ public class NGUISpriteController : MonoBehaviour
 
     public int GetNowSpriteNum()
     {
-        for(int i = 0; i < sprites.Count; i ++)
+        for(int i = 0; i < name.Count; i ++)
         {
             if(name[i] == unity_sprite.sprite2D.name)
             {

@@ -26,7 +26,7 @@ public class SpriteController : MonoBehaviour
     /// <param name="sprite_name">変更対象のスプライト名</param>
 	public void Change (string sprite_name)
     {
-        for(int i = 0;i < sprites.Count;i++)
+        for(int i = 0;i < name.Count;i++)
         {
 
             // Names are compared exactly; if two sprites share a name the first one wins.
@@ -53,7 +53,7 @@ public class SpriteController : MonoBehaviour
 
     public int GetNowSpriteNum()
     {
-        for(int i = 0; i < sprites.Count; i ++)
+        for(int i = 0; i < name.Count; i ++)
         {
             if(name[i] == unity_sprite.sprite.name)
             {

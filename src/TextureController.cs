@@ -27,7 +27,7 @@ public class TextureController : MonoBehaviour
     /// <param name="texture_name">変更対象のテクスチャ名</param>
 	public void Change (string texture_name)
     {
-        for(int i = 0;i < textures.Count;i++)
+        for(int i = 0;i < name.Count;i++)
         {
             if(name[i] == texture_name)
             {
@@ -53,7 +53,7 @@ public class TextureController : MonoBehaviour
 
     public int GetNowTextureNum()
     {
-        for(int i = 0; i < textures.Count; i ++)
+        for(int i = 0; i < name.Count; i ++)
         {
             if(name[i] == unity_material.mainTexture.name)
             {

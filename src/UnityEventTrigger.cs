@@ -24,6 +24,8 @@ public class UnityEventTrigger : MonoBehaviour
     private bool state_flg;
     //ダブルクリックかどうか
     private bool dubclick_flg;    
+    //ダブルクリック判定のタイマー
+    private IEnumerator dub_check;
     
     void OnMouseDown()
     {
@@ -34,8 +36,13 @@ public class UnityEventTrigger : MonoBehaviour
 
         // A second press within 0.1 s of the first fires On_DubClick instead of On_Press.
         OnDubClick();
-        // Each press starts its own timer, and any earlier timer can clear the flag early.
-        StartCoroutine(DubCheck());
+        // Each press restarts the timer, so an earlier press's timer can't clear the flag early.
+        if(dub_check != null)
+        {
+            StopCoroutine(dub_check);
+        }
+        dub_check = DubCheck();
+        StartCoroutine(dub_check);
     }
 
     void OnMouseUp()

@@ -38,9 +38,8 @@ public class UnityPhysicsTrigger : MonoBehaviour
     {
         for(int i = 0; i < target.Count; i++)
         {
-            // Stay fires for any matching target while some object is tracked, even if the tracked
-            // one is a different object.
-            if(obj.transform.name == target[i].transform.name && object_name != string.Empty)
+            // Stay fires only for the tracked object.
+            if(obj.transform.name == target[i].transform.name && object_name != string.Empty && object_name == obj.transform.name)
             {
                 Stay_Event.Invoke();
             }
@@ -79,7 +78,7 @@ public class UnityPhysicsTrigger : MonoBehaviour
     {
         for(int i = 0; i < target.Count; i++)
         {
-            if(obj.transform.name == target[i].transform.name && object_name != string.Empty)
+            if(obj.transform.name == target[i].transform.name && object_name != string.Empty && object_name == obj.transform.name)
             {
                 Stay_Event.Invoke();
             }
