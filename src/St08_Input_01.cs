@@ -13,33 +13,33 @@ public class St08_Input_01 : MonoBehaviour {
     /// <summary>表示数字オブジェクト</summary>
     public GameObject[] display_num;
 
-    /// <summary>正解のå€¤</summary>
+    /// <summary>正解の値</summary>
 	public string answer_text;
 
-    /// <summary>å…¥åŠ›ã®æœ€å¤§æ•°</summary>
+    /// <summary>入力の最大数</summary>
 	public int input_max;
 
-    /// <summary>è‡ªå‹•ã§æœ€å¤§æ•°ã‹ã‚‰ç­”ãˆåˆã‚ã›ã™ã‚‹ã€‚</summary>
+    /// <summary>自動で最大数から答え合わせする。</summary>
 	public bool autocheck;
 
-    /// <summary>å…¥åŠ›ã•ã‚ŒãŸæ–‡å­—</summary>
+    /// <summary>入力された文字</summary>
     public string input_text { get; set; }
 
-    /// <summary>ç¾åœ¨ã®å…¥åŠ›ã—た数</summary>
+    /// <summary>現在の入力した数</summary>
 	public int input_cnt { get; set; }
 
-    /// <summary>クリア時ã«å‘¼ã°ã‚Œã‚‹UnityActionを入れる</summary>
+    /// <summary>クリア時に呼ばれるUnityActionを入れる</summary>
 	[SerializeField]
 	private UnityEvent clear;
 
-	/// <summary>失敗時ã«å‘¼ã°ã‚Œã‚‹UnityActionを入れる</summary>
-	/// <remarks>失敗時ã«å‘¼ã°ã‚Œã‚‹UnityActionを入れる</remarks>
+	/// <summary>失敗時に呼ばれるUnityActionを入れる</summary>
+	/// <remarks>失敗時に呼ばれるUnityActionを入れる</remarks>
     [SerializeField]
 	private UnityEvent faild;
 
-	/// <summary>è¡¨ç¤ºã—ãŸã„ç•ªå·ã®ãƒ†ã‚­ã‚¹ãƒˆãƒ»UI</summary>
-	/// <remarks>æœ€å¤§æ¡æ•°ã¨åŒæ•°ã«ã—ã¦ãã ã•ã„</remarks>
-	/// <param name="num">å…¥åŠ›ç•ªå·</param>
+	/// <summary>表示したい番号のテキスト・UI</summary>
+	/// <remarks>最大桁数と同数にしてください</remarks>
+	/// <param name="num">入力番号</param>
 	public void TenkeyInput(int num)
     {
         // Keypad codes 100 and 101 are reserved for check and clear, so digit buttons must pass

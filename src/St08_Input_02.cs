@@ -13,27 +13,27 @@ public class St08_Input_02 : MonoBehaviour {
         Sprite, Color, Position, Rotation
     }
 
-    /// <summary>å…¥åŠ›ãƒ¢ãƒ¼ãƒ‰</summary>
+    /// <summary>入力モード</summary>
     [SerializeField]
     private Mode mode;
 
-    /// <summary>å…¥åŠ›ã•ã‚Œã‚‹オブジェクト</summary>
+    /// <summary>入力されるオブジェクト</summary>
     [SerializeField]
     private GameObject[] input_objs;
 
-    /// <summary>SpriteRendererを操作する場åˆã®ãƒ†ã‚¯ã‚¹ãƒãƒ£åˆ‡ã‚Šæ›¿ãˆæ™‚ã®å¯¾è±¡Sprite</summary>
+    /// <summary>SpriteRendererを操作する場合のテクスチャ切り替え時の対象Sprite</summary>
     [SerializeField]
     private SpriteController[] change_sprt;
 
-    /// <summary>transform.localPosition or transform.localEulerAnglesを操作する場åˆã®Vector3</summary>
+    /// <summary>transform.localPosition or transform.localEulerAnglesを操作する場合のVector3</summary>
     [SerializeField]
     private Vector3[] change_transform;
 
-    /// <summary>SpriteRendererを操作する場åˆã®ã‚«ãƒ©ãƒ¼åˆ‡ã‚Šæ›¿ãˆæ™‚ã®å¯¾è±¡ã‚«ãƒ©ãƒ¼</summary>
+    /// <summary>SpriteRendererを操作する場合のカラー切り替え時の対象カラー</summary>
     [SerializeField]
     private Color[] change_color;
 
-    /// <summary>åˆè‡´æ¡ä»¶ã€‚ã€Œ112ã€ãªã©</summary>
+    /// <summary>合致条件。「112」など</summary>
     public string answer_text;
 
     /// <summary>最大循環数</summary>
@@ -42,16 +42,16 @@ public class St08_Input_02 : MonoBehaviour {
     /// <summary>自動能検査</summary>
     public bool autocheck;
 
-    /// <summary>クリアフラグ。再実行ã—ãªã„ãƒãƒƒã‚¯ã®ãŸã‚</summary>
+    /// <summary>クリアフラグ。再実行しないハックのため</summary>
     private bool clear_flg;
 
     public int[] input_num { get; set; }
 
-    /// <summary>クリア時ã«å‘¼ã°ã‚Œã‚‹UnityActionを入れる</summary>
+    /// <summary>クリア時に呼ばれるUnityActionを入れる</summary>
     [SerializeField]
     private UnityEvent clear;
 
-    /// <summary>失敗時ã«å‘¼ã°ã‚Œã‚‹UnityActionを入れる</summary>
+    /// <summary>失敗時に呼ばれるUnityActionを入れる</summary>
     [SerializeField]
     private UnityEvent faild;
 
@@ -63,9 +63,9 @@ public class St08_Input_02 : MonoBehaviour {
     }
 
     /// <summary>
-    /// ãƒˆã‚°ãƒ«ã‚¹ã‚¤ãƒƒãƒã®å…¥åŠ›
+    /// トグルスイッチの入力
     /// </summary>
-    /// <param name="num">管ç†ç•ªå·ã¨å…¥åŠ›åˆ¶é™</param>
+    /// <param name="num">管理番号と入力制限</param>
     public void ToggleInput(int num)
     {
         // Codes 100 and 101 are check and reset; any other value indexes input_num and must be
@@ -80,7 +80,7 @@ public class St08_Input_02 : MonoBehaviour {
         }
         else
         {
-            //MAXになã£ãŸã‚‰æˆ»ã™
+            //MAXになったら戻す
             if (input_num[num] == input_max -1)
             {
                 input_num[num] = 0;
