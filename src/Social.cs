@@ -89,32 +89,32 @@ public class Social : MonoBehaviour {
 
 	void Twitter()
 	{
-		string android_webpage = PublicMethod.StringBuild(ServerExamination.BaseURL, "share/str.php");
-		StartCoroutine(IGetText(android_webpage,field,"twitter"));
+		string texturl = PublicMethod.StringBuild(ServerExamination.BaseURL, "share/str.php");
+		StartCoroutine(IGetText(texturl,field,"twitter"));
 	}
 
 	public void Twitter(int _field)
 	{
-		string android_webpage = PublicMethod.StringBuild(ServerExamination.BaseURL, "share/str.php");
+		string texturl = PublicMethod.StringBuild(ServerExamination.BaseURL, "share/str.php");
 		// The type is set before the request starts, so SuccessFull builds the Twitter link when
 		// the reply arrives.
 		type=SNSType.Twitter;
-		StartCoroutine(IGetText(android_webpage,_field,"twitter"));
+		StartCoroutine(IGetText(texturl,_field,"twitter"));
 	}
 
 
 	void LINE()
 	{
-		string android_webpage = PublicMethod.StringBuild(ServerExamination.BaseURL, "share/str.php");
-		StartCoroutine(IGetText(android_webpage,field,"line"));
+		string texturl = PublicMethod.StringBuild(ServerExamination.BaseURL, "share/str.php");
+		StartCoroutine(IGetText(texturl,field,"line"));
 	}
 
 	public void LINE(int _field)
 	{
-		string android_webpage = PublicMethod.StringBuild(ServerExamination.BaseURL, "share/str.php");
+		string texturl = PublicMethod.StringBuild(ServerExamination.BaseURL, "share/str.php");
 		// As in Twitter(int), the type must be set before the reply arrives.
 		type=SNSType.LINE;
-		StartCoroutine(IGetText(android_webpage,_field,"line"));
+		StartCoroutine(IGetText(texturl,_field,"line"));
 	}
 
 	void LINEFriends()
@@ -125,9 +125,9 @@ public class Social : MonoBehaviour {
 
 	void FaceBook()
 	{
-		if(!string.IsNullOrEmpty(""))
+		if(!string.IsNullOrEmpty(URL.FaceBook))
 		{
-			Application.OpenURL("");
+			Application.OpenURL(URL.FaceBook);
 		}
 	}
 
@@ -139,9 +139,9 @@ public class Social : MonoBehaviour {
 		if(type==SNSType.Twitter)
 		{
 			// Escaping keeps spaces, ampersands and non-ASCII text from breaking the query string.
-			url=string.Format("https://twitter.com/intent/tweet?&text={0}",WWW.EscapeURL(download_text));
+			url=string.Format(URL.Twitter,WWW.EscapeURL(download_text));
 		}else if(type==SNSType.LINE){
-			url=string.Format("http://line.me/R/msg/text/?{0}",WWW.EscapeURL(download_text));
+			url=string.Format(URL.LINE,WWW.EscapeURL(download_text));
 		}
 		Application.OpenURL(url);
 	}
