@@ -15,13 +15,13 @@ public class ShakeScreen : MonoBehaviour
     
     public void ShakeStart()
     {
-        StartCoroutine(Shakeing());
+        StartCoroutine(Shaking());
     }
     
     /// <summary>
     /// Replays the tween from its start shake_cnt times, waiting shake_speed seconds between each.
     /// </summary>
-    IEnumerator Shakeing()
+    IEnumerator Shaking()
     {
         // Tween length equals the wait, so each shake finishes before the next reset.
         tween.duration = shake_speed;

@@ -57,7 +57,7 @@ public class UI_Toolbar : MonoBehaviour
     public void Init()
     {
         //利端末に合わせてツールバーのサイズを調整。
-        ToolderSetting();
+        ToolbarSetting();
         // Fades are initialised while the bars are still active, and the bars are hidden right
         // after.
         top.obj.GetComponent<UI_Fade>().Init();
@@ -70,7 +70,7 @@ public class UI_Toolbar : MonoBehaviour
         bottom.text_frame.SetActive(false);
     }
 
-    public void ToolderSetting()
+    public void ToolbarSetting()
     {
         int top_anchor = Act.ActData.GetInt("tool_top");
         int bottom_anchor = Act.ActData.GetInt("tool_bottom");
@@ -209,7 +209,7 @@ public class UI_Toolbar : MonoBehaviour
     //ツールバーの位置を戻す。
     public void RePosition()
     {
-        // Same anchors as the stage -1 case in ToolderSetting: a zero offset with the 256 pixel
+        // Same anchors as the stage -1 case in ToolbarSetting: a zero offset with the 256 pixel
         // height.
         UI2DSprite top_sprite = top.obj.GetComponent<UI2DSprite>();
         UI2DSprite bottom_sprite = bottom.obj.GetComponent<UI2DSprite>();
