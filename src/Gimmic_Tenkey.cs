@@ -81,7 +81,7 @@ public class Gimmic_Tenkey : MonoBehaviour
 			}
 			// One sprite is shown per entered digit position, in order.
 			for ( int i = 0; i < input_cnt; i++ ) {
-				int tyr_text = int.Parse( input_text.Substring ( i, 1 ) );
+				int digit = int.Parse( input_text.Substring ( i, 1 ) );
 				display_num[i].GetComponent<SpriteRenderer>().enabled = true;
 			}
 		}

@@ -7,20 +7,20 @@ public static class Session {
 	/// Every session value sits in this table by key, for this process only, until Delete or
 	/// AllDelete.
 	/// </summary>
-	private static Hashtable d = new Hashtable();
+	private static Hashtable table = new Hashtable();
 	static void Set<T>(string key, T value) {
-		if (d.ContainsKey(key)) {
-			d[key] = null;
-			d[key] = value;
+		if (table.ContainsKey(key)) {
+			table[key] = null;
+			table[key] = value;
 		} else {
-			d.Add(key, value);
+			table.Add(key, value);
 		}
 	}
 
 	static T Get<T>(string key) {
-		if (d.ContainsKey(key)) {
+		if (table.ContainsKey(key)) {
 			// The cast throws if the key was stored as another type, e.g. SetFloat then GetInt.
-			return (T)d[key];
+			return (T)table[key];
 		}
 		
 		return default(T);
@@ -28,8 +28,8 @@ public static class Session {
 
 	public static void ShowTable() {
 		string str="ShowTable Session\n";
-		foreach(string _key in d.Keys) {
-			str+="\n"+_key + " -> "+ d[_key];
+		foreach(string _key in table.Keys) {
+			str+="\n"+_key + " -> "+ table[_key];
 		}
 		Debug.Log(str);
 	}
@@ -46,7 +46,7 @@ public static class Session {
 
 	public static int GetInt(string key, int value){
 		// The default is stored on the first miss, so later plain GetInt calls return it too.
-		if(!d.ContainsKey(key)) {
+		if(!table.ContainsKey(key)) {
 			SetInt(key, value);
 		}	
 		return GetInt(key);
@@ -61,7 +61,7 @@ public static class Session {
 	}
 
 	public static float GetFloat(string key, float value){
-	    if(!d.ContainsKey(key)) {
+	    if(!table.ContainsKey(key)) {
             SetFloat(key, value);
         }    
         return GetFloat(key);
@@ -76,7 +76,7 @@ public static class Session {
     }
 
     public static string GetString(string key, string value){
-        if(!d.ContainsKey(key)) {
+        if(!table.ContainsKey(key)) {
             SetString(key, value);
         }    
         return GetString(key);
@@ -91,7 +91,7 @@ public static class Session {
     }
 
     public static bool GetBoolean(string key, bool value){
-        if(!d.ContainsKey(key)) {
+        if(!table.ContainsKey(key)) {
             SetBoolean(key, value);
         }    
         return GetBoolean(key);
@@ -99,11 +99,11 @@ public static class Session {
 
 	public static void AllDelete()
 	{
-		d.Clear();
+		table.Clear();
 	}
 
 	public static void Delete(string key)
 	{
-		d.Remove(key);
+		table.Remove(key);
 	}
 }

@@ -21,11 +21,11 @@ public class UI_Trophy : MonoBehaviour {
 	/// as trophy, indexed alike.
 	/// </summary>
 	public void TrophyGet( int num ) {
-		GameObject obj1 = trophy[num].transform.Find( "Trophy_Mark" ).gameObject;
-		GameObject obj2 = trophy[num].transform.Find( "Trophy_Title" ).gameObject;
+		GameObject mark = trophy[num].transform.Find( "Trophy_Mark" ).gameObject;
+		GameObject title = trophy[num].transform.Find( "Trophy_Title" ).gameObject;
 
-		obj1.GetComponent<UISprite>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-		obj2.GetComponent<UILabel>().text = param[num].title;
+		mark.GetComponent<UISprite>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+		title.GetComponent<UILabel>().text = param[num].title;
 
 		PlayerPrefs.SetString ( "Trophy_" + num, "get" );
 	}
@@ -39,11 +39,11 @@ public class UI_Trophy : MonoBehaviour {
 			// Saved state is keyed by array index, so reordering trophy moves earned marks to
 			// other entries.
 			if ( PlayerPrefs.GetString ( "Trophy_" + i, "non") == "get" ) {
-				GameObject obj1 = trophy[i].transform.Find( "Trophy_Mark" ).gameObject;
-				GameObject obj2 = trophy[i].transform.Find( "Trophy_Title" ).gameObject;
+				GameObject mark = trophy[i].transform.Find( "Trophy_Mark" ).gameObject;
+				GameObject title = trophy[i].transform.Find( "Trophy_Title" ).gameObject;
 
-				obj1.GetComponent<UISprite>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-				obj2.GetComponent<UILabel>().text = param[i].title;
+				mark.GetComponent<UISprite>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+				title.GetComponent<UILabel>().text = param[i].title;
 			}
         }
     }
