@@ -52,10 +52,7 @@ public class DragRotationObject : MonoBehaviour {
 	private void ResetPosition() {
 		dummy = new GameObject( "dummy" );
 		Vector3 touch_pos = Input.mousePosition;
-		float touch_x = touch_pos.x;
-		float touch_y = touch_pos.y;
-		float dummy_z = dummy.transform.localPosition.z;
-		dummy.transform.position = Camera.main.ScreenToWorldPoint( new Vector3( touch_x, touch_y, dummy_z ) );
+		dummy.transform.position = Camera.main.ScreenToWorldPoint( new Vector3( touch_pos.x, touch_pos.y, dummy.transform.localPosition.z ) );
 		dummy_point = Camera.main.WorldToScreenPoint(dummy.transform.position);
 		Vector3 current_pos = Camera.main.ScreenToWorldPoint(new Vector3(touch_pos.x, touch_pos.y, dummy_point.z));
 		dummy_offset = dummy.transform.position - current_pos;

@@ -21,7 +21,7 @@ public class LineAnimation : MonoBehaviour
             // count is the Lerp fraction: it grows by 0.1 / duration per frame, not per second, and
             // the tip reaches end_point at count 1, whatever the line's length.
             count += 0.1f / duration;
-            float x = (Mathf.Lerp(0f, how_long, count));
+            float x = Mathf.Lerp(0f, how_long, count);
             Vector3 pointA = start_point.transform.position;
             Vector3 pointB = end_point.transform.position;
             // Both endpoints are reread each frame, so the tip follows moving points.

@@ -20,16 +20,13 @@ public class TextEvent : ScriptableObject {
         StreamWriter file = new StreamWriter(Application.dataPath + "/" + event_name + ".txt", false);
         string _text = string.Empty;
         for (int i = 0; i < parameters.Count; i ++) {
-            string _cha = parameters[i].character.ToString();
-            string _sc = parameters[i].text;
-
             // Entries whose character is Default are written as four newlines with no name or
             // text, so a pause shows as a run of blank lines in the exported file.
             if(parameters[i].character == Character.Default) {
                 _text += "\n\n\n\n";
             }
             else {
-                _text += _cha + ":\n" + _sc + "\n\n";
+                _text += parameters[i].character.ToString() + ":\n" + parameters[i].text + "\n\n";
             }
         }
         file.WriteLine(_text);

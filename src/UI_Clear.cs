@@ -13,10 +13,6 @@ public class UI_Clear : MonoBehaviour {
 	public GameObject deco_right;
 
 	public void Init(){
-		// For example, stage_num 123 gives chapter 2 and scene 3.
-		int chapter = GameEngine.stage_num/10%10;
-		int scene = GameEngine.stage_num%10;
-		
 		// Starts with the dark base and the clear text fully transparent so ClearShow can fade
 		// them in.
 		bases.GetComponent<UI2DSprite>().color = new Color(0f,0f,0f,0f);

@@ -16,7 +16,6 @@ public class UI_Joint : MonoBehaviour {
 	public GameObject ios_btns;
 
 	public void Init(){
-		int chapter = GameEngine.stage_num/10%10;
 		int scene = GameEngine.stage_num%10;
 		
 		// Only the units digit picks the sprite, so stage_num 123 uses "stage_num_03".

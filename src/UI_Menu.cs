@@ -17,7 +17,6 @@ public class UI_Menu : MonoBehaviour {
 	public GameObject ios_btns;
 
 	public void Init(){
-		int chapter = GameEngine.stage_num/10%10;
 		int scene = GameEngine.stage_num%10;
 		
 		// Only the units digit of stage_num picks the sprite, so stage_num 123 uses

@@ -52,7 +52,7 @@ public class UnityPhysicsTrigger : MonoBehaviour
         {
             // Exit fires only for the object that set object_name, which frees the slot for the
             // next Enter.
-            if(obj.transform.name == target[i].transform.name && obj.transform.name == target[i].transform.name && object_name == obj.transform.name)
+            if(obj.transform.name == target[i].transform.name && object_name == obj.transform.name)
             {
                 object_name = string.Empty; 
                 Exit_Event.Invoke();
