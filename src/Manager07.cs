@@ -26,7 +26,7 @@ public class Manager07 : GameManager
 	public GameObject[] st07_input_btn;
 	public GameObject st07_input_obj;
 
-	private int item_chest_open_limmit;
+	private int item_chest_open_limit;
 	private int get_case_flg;
 
 	// Use this for initialization
@@ -212,7 +212,7 @@ public class Manager07 : GameManager
 
 		// While the flag is 1 the chest that was just auto-shown stays open on this back press;
 		// the 1 to 2 step below must come after this check.
-		if (up_screen.sc06_chest_open[0].activeSelf && item_chest_open_limmit != 1) {
+		if (up_screen.sc06_chest_open[0].activeSelf && item_chest_open_limit != 1) {
 			Sc06_Open_Chest (false, false);
 		}
 
@@ -238,8 +238,8 @@ public class Manager07 : GameManager
 
 		// Flag 0 means the chest view was never auto-shown, 1 means it was shown by a pickup and 2
 		// means that first back press has passed, so 0 and 2 are never changed here.
-		if (item_chest_open_limmit == 1) {
-			item_chest_open_limmit = 2;
+		if (item_chest_open_limit == 1) {
+			item_chest_open_limit = 2;
 		}
 
 		// After the ring case is picked up, the first back press replaces the item view with the
@@ -304,7 +304,7 @@ public class Manager07 : GameManager
 			ItemGet ("item_cup_03", true);
 			UpscreenClose ();
 			// The chest view is opened once, on the first cup or case pickup, under the item view.
-			if (item_chest_open_limmit == 0) {		
+			if (item_chest_open_limit == 0) {		
 				UpscreenShow ("Sc06_Chest", "soundoff");
 			}
 			UpscreenShow ("item_cup_03", "item");
@@ -312,15 +312,15 @@ public class Manager07 : GameManager
 		} else {
 			ItemGet ("item_cup_02", true);
 			UpscreenClose ();
-			if (item_chest_open_limmit == 0) {
+			if (item_chest_open_limit == 0) {
 				UpscreenShow ("Sc06_Chest", "soundoff");
 			}
 			UpscreenShow ("item_cup_02", "item");
 			TextShow ("Item", 6);
 		}
 		// Set after both branches so the flag is raised whichever cup is taken.
-		if (item_chest_open_limmit == 0) {
-			item_chest_open_limmit = 1;
+		if (item_chest_open_limit == 0) {
+			item_chest_open_limit = 1;
 		}
 	}
 
@@ -328,13 +328,13 @@ public class Manager07 : GameManager
 		st07_case.SetActive (false);
 		ItemGet ("item_case_02", true);
 		UpscreenClose ();
-		if (item_chest_open_limmit == 0) {		
+		if (item_chest_open_limit == 0) {		
 			UpscreenShow ("Sc06_Chest", "soundoff");
 		}
 		UpscreenShow ("item_case_02", "item");
 		TextShow ("Item", 10);
-		if (item_chest_open_limmit == 0) {
-			item_chest_open_limmit = 1;
+		if (item_chest_open_limit == 0) {
+			item_chest_open_limit = 1;
 		}
 	}
 

@@ -10,12 +10,12 @@ public class SelectManager : GameManager {
 
    	protected override IEnumerator Start() {
 		// The ad chance is a saved percentage, defaulting to 100.
-		int stage_inst = PlayerPrefs.GetInt("stselect_showrate", 100);
+		int show_rate = PlayerPrefs.GetInt("stselect_showrate", 100);
 		ui.InitUI();
 		SelectInit();
 		// Integer Random.Range excludes its upper bound, giving 1 to 99. A rate of 100 always
 		// shows the ad, and 1 or less never does.
-		if (Random.Range(1, 100) < stage_inst) {
+		if (Random.Range(1, 100) < show_rate) {
 			AdInterstitial.Instance.StageSelectAdShow();
 		}
 		yield return StartCoroutine(ui.fade.FadeOut(1.5f, 1f, 0));

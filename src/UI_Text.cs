@@ -158,20 +158,20 @@ public class UI_Text : MonoBehaviour
 	/// <summary>
 	/// テキストを切り分ける。
 	/// </summary>
-	/// <param name="sprit_text">切り分ける前テキスト</param>
-	private List<string> TextLineSplit(string sprit_text)
+	/// <param name="split_text">切り分ける前テキスト</param>
+	private List<string> TextLineSplit(string split_text)
 	{
 
 		List<string> temp_text = new List<string>();
 		// Splits on "\n" only; an empty input still yields one empty segment.
-		while(sprit_text.IndexOf("\n") != -1)
+		while(split_text.IndexOf("\n") != -1)
 		{
-			int target = sprit_text.IndexOf("\n");
-			temp_text.Add(sprit_text.Substring(0,target));
+			int target = split_text.IndexOf("\n");
+			temp_text.Add(split_text.Substring(0,target));
 
-			sprit_text = sprit_text.Remove(0,target + 1);
+			split_text = split_text.Remove(0,target + 1);
 		}
-		temp_text.Add(sprit_text.Substring(0,sprit_text.Length));
+		temp_text.Add(split_text.Substring(0,split_text.Length));
 		return temp_text;
 	}
 
