@@ -65,13 +65,13 @@ public class St06_Input_02 : MonoBehaviour
         }
         else if (mode == Mode.Position)
         {
-            var transform = input_objs[num].transform;
-            transform.localPosition = change_transform[input_num[num]];
+            var pos = input_objs[num].transform;
+            pos.localPosition = change_transform[input_num[num]];
         }
         else if (mode == Mode.Rotation)
         {
-            var transform = input_objs[num].transform;
-            transform.localEulerAngles = change_transform[input_num[num]];
+            var rot = input_objs[num].transform;
+            rot.localEulerAngles = change_transform[input_num[num]];
         }
     }
 
